@@ -1,0 +1,38 @@
+using UnityEngine;
+using System;
+using UnityScript.Lang;
+
+[Serializable]
+public partial class SoundControl : MonoBehaviour
+{
+    public AudioSource audio_effect_var;
+    [NonSerialized]
+    public static AudioSource audio_effect;
+    public AudioClip click_var;
+    [NonSerialized]
+    public static AudioClip click;
+    public AudioClip tab_var;
+    [NonSerialized]
+    public static AudioClip tab;
+
+    public virtual void Start()
+    {
+        audio_effect = audio_effect_var;
+        click = click_var;
+        tab = tab_var;
+        return;
+    }
+    public static void PlayClick()
+    {
+        audio_effect.PlayOneShot(click);
+        return;
+    }
+    public static void PlayTab()
+    {
+        audio_effect.PlayOneShot(tab);
+        return;
+    }
+    public virtual void Main()
+    {
+    }
+}
