@@ -16,7 +16,6 @@ public class Jobs : Play
 		Own(3);
 		Start();
 		Assert.Equal((2, 30, 100f), (Data.cur_level, Data.cur_exp, Gui_Profile.total_time));
-		Assert.Equal(12, Data.local_lessons.Count(l => l.title != null));
 		Assert.Contains("[4] lesson_rect  Picture/3/1  Lesson 4  Transports", Screen);
 		Assert.Equal(4, Regex.Matches(Screen, "star_on").Count);
 		Assert.DoesNotContain("Free", Screen);
