@@ -169,9 +169,7 @@ namespace UnityEngine
 				if (b.enabled && b.started)
 				{
 					GUI.enabled = true;
-					GUI.color = new Color(1, 1, 1, 1);
 					GUI.skin = null;
-					GUI.matrix = new Matrix4x4();
 					origin = new Rect();
 					clip = new Rect(0, 0, Screen.width, Screen.height);
 					window = false;

@@ -153,30 +153,17 @@ namespace UnityEngine
 		}
 	}
 
+	// The text screen has no colours and no scaling, so these keep nothing.
 	public struct Color
 	{
-		public float r, g, b, a;
-
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
+		public Color(float r, float g, float b, float a) { }
 	}
 
 	public struct Vector3
 	{
-		public float x, y, z;
-		public static Vector3 zero = new Vector3(0, 0, 0);
+		public static Vector3 zero;
 
-		public Vector3(float x, float y, float z)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
+		public Vector3(float x, float y, float z) { }
 	}
 
 	public struct Quaternion
