@@ -207,7 +207,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     {
         cur_num = 0;
         test_mode = true;
-        difficult_gap = Extensions.get_length(lessonText.engWord) / 5;
+        difficult_gap = Math.Max(1, Extensions.get_length(lessonText.engWord) / 5);
         show_seq = new Array[Extensions.get_length(lessonText.engWord)];
         for (i = 0; i < show_seq.length; i++)
         {
@@ -221,6 +221,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     public virtual void RandomShow()
     {
         Array random_v = new Array[Extensions.get_length(lessonText.engWord)];
+        num_show_pic = Math.Min(num_show_pic, random_v.length);
         for (i = 0; i < random_v.length; i++)
         {
             random_v[i] = i;
@@ -460,7 +461,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     public virtual void AddExp(int _exp)
     {
         Data.cur_exp += _exp;
-        while ((Data.cur_exp > Conf.exp_initial + Conf.exp_incre * Data.cur_level))
+        while ((Data.cur_exp >= Conf.exp_initial + Conf.exp_incre * Data.cur_level))
         {
             Data.cur_exp -= Conf.exp_initial + Conf.exp_incre * Data.cur_level;
             Data.cur_level++;

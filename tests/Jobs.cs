@@ -107,6 +107,14 @@ public class Jobs : Play
 		var asked = Answer(1);
 		Assert.Equal(words.OrderBy(w => w), asked.Select(a => a.Item1).OrderBy(w => w));
 		Assert.Equal(new[] { 2, 3, 4, 5, 6, 6 }, asked.Select(a => a.Item2));
+		// A lesson of fewer than five words shows at most all of them.
+		Complete();
+		Click("Lesson 1");
+		LessonText text = GameObject.Find("PlayLesson(Clone)").GetComponent<Gui_PlayLesson>().lessonText;
+		text.engWord = text.engWord.Take(4).ToArray();
+		Click("Take Test");
+		Click("YES");
+		Assert.Equal(new[] { 2, 3, 4, 4 }, Answer(0).Select(a => a.Item2));
 	}
 
 	[Fact]

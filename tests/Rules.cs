@@ -12,7 +12,7 @@ public class Rules : Play
 		Own(0);
 		Start();
 		// wrong answers, stars, exp added, level, exp after
-		foreach (var (wrong, stars, added, level, exp) in new[] { (4, 3, 60, 0, 60), (0, 5, 40, 1, 40), (2, 4, 5, 1, 45), (0, 5, 10, 1, 55) })
+		foreach (var (wrong, stars, added, level, exp) in new[] { (4, 3, 60, 1, 0), (0, 5, 40, 1, 40), (2, 4, 5, 1, 45), (0, 5, 10, 1, 55) })
 		{
 			TakeTest();
 			Answer(wrong);
