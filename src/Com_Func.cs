@@ -4,7 +4,7 @@ public class Com_Func : MonoBehaviour
 {
 	public static int randomSort(object a, object b)
 	{
-		int temp = UnityScript.Lang.UnityBuiltins.parseInt(Random.value * 10);
+		int temp = (int)(Random.value * 10);
 		int tt = temp % 2;
 		int flag = temp <= 5 ? -1: 1;
 		return tt * flag;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript.Lang;
 
 [Serializable]
 public partial class Custom_IABAndroidEventListener : MonoBehaviour
@@ -26,7 +25,7 @@ public partial class Custom_IABAndroidEventListener : MonoBehaviour
     public virtual void purchaseSucceededEvent(string productId)
     {
         int tempId;
-        tempId = UnityBuiltins.parseInt(productId.Replace("bundle", string.Empty)) - 1;
+        tempId = int.Parse(productId.Replace("bundle", string.Empty)) - 1;
         Messege.PurchaseSuccess(tempId);
         Messege.CreateMessege(0, "You have added Lesson bundle " + Data.local_lessons[tempId].bundleID + " succesfully.");
         Gui_Profile.test += "purchase successful: " + "\n";

@@ -80,9 +80,9 @@ public partial class Gui_PlayLesson : MonoBehaviour
     public virtual void InitialAssets()
     {
         lessonText = XmlParser.GetLessonText(cur_play_id.ToString(), Conf.Type);
-        picture = new Texture2D[Extensions.get_length(lessonText.engWord)];
-        sound = new AudioClip[Extensions.get_length(lessonText.engWord)];
-        for (i = 0; i < Extensions.get_length(lessonText.engWord); i++)
+        picture = new Texture2D[lessonText.engWord.Length];
+        sound = new AudioClip[lessonText.engWord.Length];
+        for (i = 0; i < lessonText.engWord.Length; i++)
         {
             picture[i] = (Texture2D)Resources.Load("Picture/" + cur_play_id + "/" + (i + 1), typeof(Texture2D));
             sound[i] = (AudioClip)Resources.Load(soundDirs[Conf.Type] + "/" + cur_play_id + "/" + (i + 1), typeof(AudioClip));
@@ -128,7 +128,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
                     Turn_Page(-1);
                 }
             }
-            if (cur_num != Extensions.get_length(lessonText.engWord) - 1)
+            if (cur_num != lessonText.engWord.Length - 1)
             {
                 if (GUI.Button(right_btn_rect, string.Empty, "right_btn"))
                 {
@@ -207,8 +207,8 @@ public partial class Gui_PlayLesson : MonoBehaviour
     {
         cur_num = 0;
         test_mode = true;
-        difficult_gap = Math.Max(1, Extensions.get_length(lessonText.engWord) / 5);
-        show_seq = new Array[Extensions.get_length(lessonText.engWord)];
+        difficult_gap = Math.Max(1, lessonText.engWord.Length / 5);
+        show_seq = new Array[lessonText.engWord.Length];
         for (i = 0; i < show_seq.length; i++)
         {
             show_seq[i] = i;
@@ -220,7 +220,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     }
     public virtual void RandomShow()
     {
-        Array random_v = new Array[Extensions.get_length(lessonText.engWord)];
+        Array random_v = new Array[lessonText.engWord.Length];
         num_show_pic = Math.Min(num_show_pic, random_v.length);
         for (i = 0; i < random_v.length; i++)
         {
@@ -323,7 +323,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
         PlayNotify(0);
         freeze_count += 2;
         yield return new WaitForSeconds(2);
-        if (cur_num == Extensions.get_length(lessonText.engWord) - 1)
+        if (cur_num == lessonText.engWord.Length - 1)
         {
             summary_on = true;
             CaculateSummary();
@@ -420,7 +420,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     public virtual void CaculateSummary()
     {
         accuracy_rate = correct * 100 / (correct + wrong);
-        for (i = 0; i < Extensions.get_length(Conf.stars_level); i++)
+        for (i = 0; i < Conf.stars_level.Length; i++)
         {
             if (accuracy_rate > Conf.stars_level[i])
             {
@@ -476,14 +476,14 @@ public partial class Gui_PlayLesson : MonoBehaviour
     {
         Rect temp = start_pos1;
         temp.y -= (start_pos1.height + gap2);
-        for (i = 0; i < Extensions.get_length(line1); i++)
+        for (i = 0; i < line1.Length; i++)
         {
             temp.y += (temp.height + gap2);
             line1[i] = temp;
         }
         temp = start_pos2;
         temp.y -= (start_pos2.height + gap2);
-        for (i = 0; i < Extensions.get_length(line2); i++)
+        for (i = 0; i < line2.Length; i++)
         {
             temp.y += (temp.height + gap2);
             line2[i] = temp;

@@ -1,6 +1,5 @@
 // Plain stand-in for the UnityScript runtime (UnityScript.Lang) that the converted scripts call.
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityScript.Lang
 {
@@ -37,27 +36,6 @@ namespace UnityScript.Lang
 			for (int i = 1; i < items.Count; i++)
 				for (int j = i; j > 0 && comparison(items[j - 1], items[j]) > 0; j--)
 					(items[j - 1], items[j]) = (items[j], items[j - 1]);
-		}
-	}
-
-	public static class Extensions
-	{
-		public static int get_length(System.Array array)
-		{
-			return array.Length;
-		}
-	}
-
-	public static class UnityBuiltins
-	{
-		public static int parseInt(float value)
-		{
-			return (int)value;
-		}
-
-		public static int parseInt(string value)
-		{
-			return int.Parse(value, CultureInfo.InvariantCulture);
 		}
 	}
 }
