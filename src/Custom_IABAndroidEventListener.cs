@@ -24,10 +24,9 @@ public partial class Custom_IABAndroidEventListener : MonoBehaviour
     }
     public virtual void purchaseSucceededEvent(string productId)
     {
-        int tempId;
-        tempId = int.Parse(productId.Replace("bundle", string.Empty)) - 1;
-        Messege.PurchaseSuccess(tempId);
-        Messege.CreateMessege(0, "You have added Lesson bundle " + Data.local_lessons[tempId].bundleID + " succesfully.");
+        int lessonId = int.Parse(productId.Replace("bundle", string.Empty)) - 1;
+        Messege.PurchaseSuccess(lessonId);
+        Messege.CreateMessege(0, "You have added Lesson bundle " + Data.local_lessons[lessonId].bundleID + " succesfully.");
         Gui_Profile.test += "purchase successful: " + "\n";
     }
     public virtual void purchaseCancelledEvent(string productId)

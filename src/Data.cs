@@ -25,7 +25,7 @@ public class Data : MonoBehaviour
 		InitialLocalLessons();
 		InitialStorePurchase();
 		InitialAdmob();
-		Random.seed = Random.seed = System.DateTime.Now.Second + System.DateTime.Now.Minute;
+		Random.seed = System.DateTime.Now.Second + System.DateTime.Now.Minute;
 		
 		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{

@@ -17,9 +17,9 @@ public class GameCenterControl : MonoBehaviour
 	
 	// This function gets called when Authenticate completes
 	// Note that if the operation is successful, Social.localUser will contain data from the server. 
-	public void ContrimUserAuthenticated(object success)
+	public void ContrimUserAuthenticated(bool success)
 	{
-		if (System.Convert.ToBoolean(success))
+		if (success)
 		{
 			Debug.Log ("Authentication successful");
 			string userInfo = "Username: " + Social.localUser.userName + 
@@ -38,10 +38,10 @@ public class GameCenterControl : MonoBehaviour
 		Social.ReportScore(score, leaderboardID, success => ConfirmScore(success));
 	}
 	
-	public static void ConfirmScore(object success)
+	public static void ConfirmScore(bool success)
 	{
-		Debug.Log(System.Convert.ToBoolean(success) ? "Reported score successfully" : "Failed to report score");
-		Gui_Profile.test += ( System.Convert.ToBoolean(success) ? "successfully " : "Failed ");
+		Debug.Log(success ? "Reported score successfully" : "Failed to report score");
+		Gui_Profile.test += (success ? "successfully " : "Failed ");
 	}
 	
 	public static void DoLeaderboard()
@@ -51,9 +51,9 @@ public class GameCenterControl : MonoBehaviour
         m_Leaderboard.LoadScores(result => DidLoadLeaderboard(result));
 		Gui_Profile.test += "try to load leaderboard";
 	}
-	public static void DidLoadLeaderboard(object result)
+	public static void DidLoadLeaderboard(bool result)
 	{
-		if (System.Convert.ToBoolean(result))
+		if (result)
 		{
 			Debug.Log("Received " + m_Leaderboard.scores.Length + " scores");
 			Gui_Profile.test += "Received " + m_Leaderboard.scores.Length + " scores";

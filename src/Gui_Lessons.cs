@@ -44,12 +44,11 @@ public class Gui_Lessons : MonoBehaviour
 	
 	public void DisplayLessons()
 	{
-		bool flag = true;
 		temp_rect = lesson_rect;
 		int count_temp_rect = 0;
 		for(i = 0; i < Data.local_lessons.Length; i++)
 		{
-			if(Data.local_lessons[i].owned != flag)
+			if(!Data.local_lessons[i].owned)
 				continue;
 			if(count_temp_rect >= cur_page * rows && count_temp_rect < (cur_page + 1) * rows)
 			{
@@ -91,9 +90,8 @@ public class Gui_Lessons : MonoBehaviour
 	public void GetMaxPage()
 	{
 		int count_owned = 0;
-		bool flag = true;
 		for(i = 0; i < Data.local_lessons.Length; i++)
-			if(Data.local_lessons[i].owned == flag)
+			if(Data.local_lessons[i].owned)
 				count_owned++;
 		max_page = (count_owned - 1) / rows + 1;
 	}

@@ -53,14 +53,12 @@ public class Gui_New : MonoBehaviour
 
 	public virtual void  DisplayLessons ()
 	{
-		bool b = true;
 		temp_rect = lesson_rect;
-		int t ;
-		 t = 0;
-		// t counts only the lessons that pass both filters. Lessons skipped by the filters take no
-		// slot on any page.
+		int count_temp_rect = 0;
+		// count_temp_rect counts only the lessons that pass both filters. Lessons skipped by the
+		// filters take no slot on any page.
 		for (i = 0; i < Data.local_lessons.Length; i ++) {
-			if (Data.local_lessons[i].owned == b)
+			if (Data.local_lessons[i].owned)
 				continue ;
 			
 			// A paid lesson without a bundle title is hidden. GetMaxPage counts with a different
@@ -70,9 +68,9 @@ public class Gui_New : MonoBehaviour
 			
 			
 			// Only slots from cur_page*rows up to the next page boundary are drawn. For example,
-			// with rows 5 and cur_page 1, t values 5 to 9 go to rows 0 to 4.
-			if (t >= cur_page * rows && t < (cur_page + 1) * rows) {
-				temp_rect.y = lesson_rect.y + (t % rows) * (lesson_rect.height + gap);
+			// with rows 5 and cur_page 1, count_temp_rect values 5 to 9 go to rows 0 to 4.
+			if (count_temp_rect >= cur_page * rows && count_temp_rect < (cur_page + 1) * rows) {
+				temp_rect.y = lesson_rect.y + (count_temp_rect % rows) * (lesson_rect.height + gap);
 				
 				GUI.color = new Color (1 , 1 , 1, 0.75f);
 				if (GUI.Button (temp_rect , "" , "lesson_rect" )) {
@@ -105,11 +103,11 @@ public class Gui_New : MonoBehaviour
 				
 				GUI.EndGroup();
 			}
-			t ++;
+			count_temp_rect ++;
 		}
 		
 		// The placeholder shows only when no lesson passed the filters on any page.
-		if (t == 0)
+		if (count_temp_rect == 0)
 			GUI.DrawTexture(noLessonsRect , noLessons);
 		
 		if (GUI.Button (left_btn_rect , "" , "left_btn"))
@@ -140,18 +138,16 @@ public class Gui_New : MonoBehaviour
 
 	public virtual void GetMaxPage ()
 	{
-		bool b = true;
-		int t ;
-		 t = 0;
+		int count_not_owned = 0;
 		for (i = 0; i < Data.local_lessons.Length; i ++) {
 			if (Application.platform == RuntimePlatform.Android && Data.local_lessons[i].sell)
 				continue ;
-			if (Data.local_lessons[i].owned != b)
-				t ++;
+			if (!Data.local_lessons[i].owned)
+				count_not_owned ++;
 		}
-		// This is ceiling division. With t=0 it gives 1, so the label reads 1/1. For example, t=11
-		// with rows 5 gives 3 pages.
-		max_page = (t - 1) / rows + 1;
+		// This is ceiling division. With count_not_owned=0 it gives 1, so the label reads 1/1. For
+		// example, 11 with rows 5 gives 3 pages.
+		max_page = (count_not_owned - 1) / rows + 1;
 		// If the pages shrink after a purchase, this steps back from a page that no longer exists.
 		// It only corrects an overshoot of exactly one page.
 		if (cur_page == max_page)

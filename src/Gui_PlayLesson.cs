@@ -439,8 +439,7 @@ public partial class Gui_PlayLesson : MonoBehaviour
     }
     public virtual void CheckScore()
     {
-        int _best;
-        _best = Data.local_lessons[cur_play_id].best;
+        int _best = Data.local_lessons[cur_play_id].best;
         if (score > _best)
         {
             exp_add = (score - _best) * Conf.Star_To_Exp;

@@ -114,28 +114,26 @@ public class Gui_Profile : MonoBehaviour
 
 	public virtual void  CaculateProfile ()
 	{
-		bool b = true;
 		total_time_show = Com_Func.SecsToTime (total_time);
 		
 		// The experience needed grows linearly with the level, starting at exp_initial for level
 		// 0.
 		required_exp = Conf.exp_initial + Conf.exp_incre * Data.cur_level;
-		int t ;
-		t = 0;
+		int total_best = 0;
 		lessons_com = 0;
 		for (i = 0; i < Data.local_lessons.Length; i ++) {
 			// Only owned lessons with a best score above 0 count as completed. Owned lessons with
 			// a 0 score add nothing to the sum or the count.
-			if (Data.local_lessons[i].owned != b)
+			if (!Data.local_lessons[i].owned)
 				continue ;
 			if (Data.local_lessons[i].best > 0)
 				lessons_com ++;
-			t += Data.local_lessons[i].best;
+			total_best += Data.local_lessons[i].best;
 		}
 		if (lessons_com == 0)
 			avg_score = 0;
 		else
-			avg_score = t / lessons_com;
+			avg_score = total_best / lessons_com;
 	}
 
 	public virtual void More()

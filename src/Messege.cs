@@ -106,24 +106,22 @@ public class Messege : MonoBehaviour
 		messege = "Do you want to add Lesson " + (_id + 1) + " for Free?";
 	}
 	
-	public static void PurchaseSuccess(object _id)
+	public static void PurchaseSuccess(int _id)
 	{
-		bool flag = true;
-		
-		if(!Data.local_lessons[(int)_id].sell)
+		if(!Data.local_lessons[_id].sell)
 			on = false;
 		
-		if(Data.local_lessons[(int)_id].sell == flag)
+		if(Data.local_lessons[_id].sell)
 		{
-			for(int i = 0; i < Data.local_lessons[(int)_id].bundleContent.Length; i++)
+			for(int i = 0; i < Data.local_lessons[_id].bundleContent.Length; i++)
 			{
-				Data.local_lessons[Data.local_lessons[(int)_id].bundleContent[i]].owned = flag;
-				PlayerPrefs.SetInt(Conf.Pref_Own + Data.local_lessons[(int)_id].bundleContent[i], 1);
+				Data.local_lessons[Data.local_lessons[_id].bundleContent[i]].owned = true;
+				PlayerPrefs.SetInt(Conf.Pref_Own + Data.local_lessons[_id].bundleContent[i], 1);
 			}
 		}
 		else
 		{
-			Data.local_lessons[(int)_id].owned = flag;
+			Data.local_lessons[_id].owned = true;
 			PlayerPrefs.SetInt(Conf.Pref_Own + _id, 1);
 		}
 		GameObject.Find("Interface").GetComponent<Gui_New>().GetMaxPage();
