@@ -40,7 +40,4 @@ public partial class Custom_IABAndroidEventListener : MonoBehaviour
         Messege.CreateMessege(0, "Transaction failed. Please connect to Internect and try again.");
         Gui_Profile.test += "purchase failed with error: " + "\n";
     }
-    public virtual void Main()
-    {
-    }
 }

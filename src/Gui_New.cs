@@ -169,8 +169,4 @@ public class Gui_New : MonoBehaviour
 			cur_page ++;
 		}
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -87,7 +87,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
             picture[i] = (Texture2D)Resources.Load("Picture/" + cur_play_id + "/" + (i + 1), typeof(Texture2D));
             sound[i] = (AudioClip)Resources.Load(soundDirs[Conf.Type] + "/" + cur_play_id + "/" + (i + 1), typeof(AudioClip));
         }
-        return;
     }
     public virtual void OnGUI()
     {
@@ -107,7 +106,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         {
             StudyMode();
         }
-        return;
     }
     public virtual void StudyMode()
     {
@@ -153,7 +151,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
             Messege.CreateMessege(2, "Do you want to take test of current lesson?");
         }
         ShowStudyText();
-        return;
     }
     public virtual void ShowStudyText()
     {
@@ -173,14 +170,12 @@ public partial class Gui_PlayLesson : MonoBehaviour
             GUI.Label(mainWordRect, "[" + lessonText.jpnSpell[cur_num] + "]", "japanese_spell");
             GUI.Label(mainWordRect, lessonText.engWord[cur_num], "english_word");
         }
-        return;
     }
     public virtual void Turn_Page(int _num)
     {
         SoundControl.PlayClick();
         cur_num += _num;
         PlaySound();
-        return;
     }
     public virtual void Update()
     {
@@ -201,7 +196,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
             }
             used_time += Time.deltaTime;
         }
-        return;
     }
     public virtual void InitialTest()
     {
@@ -216,7 +210,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         show_seq.sort(new Array.Comparison(Com_Func.randomSort));
         RandomShow();
         PlaySound();
-        return;
     }
     public virtual void RandomShow()
     {
@@ -243,7 +236,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
                 slide_seq[UnityEngine.Random.Range(0, slide_seq.length)] = show_seq[cur_num];
             }
         }
-        return;
     }
     public virtual void TestMode()
     {
@@ -285,7 +277,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         {
             PlaySound();
         }
-        return;
     }
     public virtual void ShowTestText()
     {
@@ -301,7 +292,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         {
             GUI.Label(word_pos, lessonText.jpnWord[(int)show_seq[cur_num]], "chinese_word");
         }
-        return;
     }
     public virtual void CheckAnswer(int _ans)
     {
@@ -314,7 +304,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         {
             StartCoroutine_Auto(WrongAnswer());
         }
-        return;
     }
     public virtual IEnumerator CorrectAnswer()
     {
@@ -399,14 +388,12 @@ public partial class Gui_PlayLesson : MonoBehaviour
                 EndLesson();
             }
         }
-        return;
     }
     public virtual void EndLesson()
     {
         Destroy(gameObject);
         GameObject.Find("Interface").GetComponent<Gui_Main>().enabled = true;
         GameObject.Find("Interface").GetComponent<Gui_Lessons>().enabled = true;
-        return;
     }
     public virtual void CheckRate()
     {
@@ -415,7 +402,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
             Messege.CreateMessege(3, "Enjoy this app? \nIf so, please support us by rating this update on Apple Store so we can keep on bringing more free lessons.");
             EndLesson();
         }
-        return;
     }
     public virtual void CaculateSummary()
     {
@@ -435,7 +421,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         used_time_show = Com_Func.SecsToTime(used_time);
         Gui_Profile.total_time += used_time;
         PlayerPrefs.SetFloat(Conf.Pref_Time, Gui_Profile.total_time);
-        return;
     }
     public virtual void CheckScore()
     {
@@ -455,7 +440,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
             exp_add = (int)(Conf.Star_To_Exp * 0.25f);
         }
         AddExp(exp_add);
-        return;
     }
     public virtual void AddExp(int _exp)
     {
@@ -469,7 +453,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         PlayerPrefs.SetInt(Conf.Pref_Level, Data.cur_level);
         PlayerPrefs.SetInt(Conf.Pref_Exp, Data.cur_exp);
         GameCenterControl.ReportScore(Data.cur_exp, Conf.leaderboardId[Conf.Type]);
-        return;
     }
     public virtual void CaculatePosition()
     {
@@ -489,7 +472,6 @@ public partial class Gui_PlayLesson : MonoBehaviour
         }
         line2[2].width = 250;
         line2[2].height = 40;
-        return;
     }
     public virtual void PlaySound()
     {
@@ -502,15 +484,10 @@ public partial class Gui_PlayLesson : MonoBehaviour
             audio_source.clip = sound[cur_num];
         }
         audio_source.Play();
-        return;
     }
     public virtual void PlayNotify(int _i)
     {
         audio_source.clip = sound_notify[_i];
         audio_source.Play();
-        return;
-    }
-    public virtual void Main()
-    {
     }
 }

@@ -185,9 +185,4 @@ public class Gui_Profile : MonoBehaviour
 		
 		GUI.Label (new Rect (20 , y + 270 , 600 , 600) , test , "debug");
 	}
-	
-	
-	public virtual void Main ()
-	{
-	}
 }

@@ -20,19 +20,13 @@ public partial class SoundControl : MonoBehaviour
         audio_effect = audio_effect_var;
         click = click_var;
         tab = tab_var;
-        return;
     }
     public static void PlayClick()
     {
         audio_effect.PlayOneShot(click);
-        return;
     }
     public static void PlayTab()
     {
         audio_effect.PlayOneShot(tab);
-        return;
-    }
-    public virtual void Main()
-    {
     }
 }
