@@ -4,10 +4,10 @@ public class Com_Func : MonoBehaviour
 {
 	public static int randomSort(object a, object b)
 	{
-		int temp = (int)(Random.value * 10);
-		int tt = temp % 2;
-		int flag = temp <= 5 ? -1: 1;
-		return tt * flag;
+		int digit = (int)(Random.value * 10);
+		int odd = digit % 2;
+		int sign = digit <= 5 ? -1: 1;
+		return odd * sign;
 	}
 	
 	public static float TimeToSeconds(int _h, int _m, int _s, int _o)

@@ -11,13 +11,13 @@ public class GameCenterControl : MonoBehaviour
 		if (Social.localUser.authenticated == false)
 		{
 			// This call needs to be made before we can proceed to other calls in the Social API
-			Social.localUser.Authenticate(success => ContrimUserAuthenticated(success));
+			Social.localUser.Authenticate(success => ConfirmUserAuthenticated(success));
 		}
 	}
 	
 	// This function gets called when Authenticate completes
 	// Note that if the operation is successful, Social.localUser will contain data from the server. 
-	public void ContrimUserAuthenticated(bool success)
+	public void ConfirmUserAuthenticated(bool success)
 	{
 		if (success)
 		{
