@@ -69,7 +69,7 @@ public class Data : MonoBehaviour
 		{
 			local_lessons[i].best = PlayerPrefs.GetInt(Conf.Pref_Best + i, 0);
 			local_lessons[i].sell = false;
-			local_lessons[i].owned = PlayerPrefs.GetInt(Conf.Pref_Own + i, 0) == 1 ? true : false;
+			local_lessons[i].owned = PlayerPrefs.GetInt(Conf.Pref_Own + i, 0) == 1;
 		}
 	}
 	

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
